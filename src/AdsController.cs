@@ -16,6 +16,7 @@ public class AdsController : MonoBehaviour {
 
 	void Start ()
 	{
+		banner = GetComponent<AdmobBanner> ();
 		// Requires an active object named Interstitial; GameObject.Find returns null otherwise.
 		inter = GameObject.Find("Interstitial").GetComponent<Interstitial>();
 		switch (Application.loadedLevel) {
