@@ -11,13 +11,13 @@ public class Interstitial : MonoBehaviour {
 
 	void Awake ()
 	{
-		// PlayerPrefs keeps this flag, so only the first object to see 0 persists across scenes
-		// and loads an ad; later ones are destroyed.
-		if (PlayerPrefs.GetInt("isCreated", 0) == 0)
+		// The static flag lasts for this run only, so the first object of each start persists across
+		// scenes and loads an ad; later ones are destroyed.
+		if (!created)
 		{
 			DontDestroyOnLoad (gameObject);
 			RequestInterstitial ();
-			PlayerPrefs.SetInt("isCreated", 1);
+			created = true;
 
 		}
 		else DestroyImmediate(gameObject);
