@@ -213,7 +213,7 @@ namespace UnityEngine.SceneManagement {
 	// The player loop: scenes by build index, frames of a fixed step, and the coroutines that carry
 	// Invoke, InvokeRepeating and a delayed Destroy.
 	public static class SceneManager {
-		public const float step = 0.02f;
+		const float step = 0.02f;
 		public static readonly List<System.Action> scenes = new List<System.Action> ();
 		public static readonly List<GameObject> objects = new List<GameObject> ();
 		static List<Routine> routines = new List<Routine> ();
