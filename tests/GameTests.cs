@@ -75,7 +75,6 @@ public class GameTests {
 
 	[Fact]
 	public void MenuButtonsMoveBetweenMenus () {
-		PlayerPrefs.SetInt ("Mode", 2);
 		Open (0);
 		Log ();
 		Click ("MainUIManager", "Play");
