@@ -205,10 +205,11 @@ public class GameManager : MonoBehaviour {
 	}
 		
 	public void NextLevel () {
-		// Finishing a level stores the next number in both keys, so finishing level 3 unlocks 4 on
-		// the level select.
+		// Finishing a level stores the next number in Level1 and raises LevelUnlock to it, so
+		// finishing level 3 unlocks 4 on the level select. Replaying an earlier level locks nothing.
 		PlayerPrefs.SetInt ("Level1", PlayerPrefs.GetInt ("Level1")+1);
-		PlayerPrefs.SetInt ("LevelUnlock", PlayerPrefs.GetInt ("Level1"));
+		if (PlayerPrefs.GetInt ("Level1") > PlayerPrefs.GetInt ("LevelUnlock"))
+			PlayerPrefs.SetInt ("LevelUnlock", PlayerPrefs.GetInt ("Level1"));
 		StartCoroutine ("LoadingScreen");
 		Application.LoadLevel (1);
 	}

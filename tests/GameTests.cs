@@ -210,6 +210,12 @@ public class GameTests {
 		Click ("GameManager", "Home");
 		Assert.Equal (0, Application.loadedLevel);
 		Assert.Equal ("Lock5", Shown (new [] { "Lock4", "Lock5" }));
+
+		// Replaying an earlier level keeps the levels already unlocked.
+		PlayerPrefs.SetInt ("LevelUnlock", 8);
+		Career (2);
+		Click ("GameManager", "NextLevel");
+		Assert.Equal (8, PlayerPrefs.GetInt ("LevelUnlock"));
 	}
 
 	[Fact]
