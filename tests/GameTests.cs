@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -281,6 +282,19 @@ public class GameTests {
 
 		Open (1);
 		Assert.Same (inter, SceneManager.objects.Single (g => g.name == "Interstitial"));
+	}
+
+	[Fact]
+	public void InterstitialShowsOnTheSecondStartToo () {
+		var dir = Directory.CreateTempSubdirectory ().FullName;
+		for (int start = 1; start <= 2; start++) {
+			var run = Process.Start (new ProcessStartInfo ("dotnet", typeof (Program).Assembly.Location) {
+				WorkingDirectory = dir, RedirectStandardInput = true, RedirectStandardOutput = true });
+			run.StandardInput.WriteLine ("click MainUIManager Play");
+			run.StandardInput.Close ();
+			Assert.Contains ("AdMob interstitial shows", run.StandardOutput.ReadToEnd ());
+			run.WaitForExit ();
+		}
 	}
 
 	[Fact]
