@@ -10,6 +10,7 @@ public class HitAbleObject : MonoBehaviour {
 	public bool isHit;
 	Vector3 posInitial;
 	Quaternion rotInitial;
+	bool resetting;
 	// Use this for initialization
 	void Start () {
 		posInitial = transform.position;
@@ -21,9 +22,11 @@ public class HitAbleObject : MonoBehaviour {
 		if (isHit == true) {
 			transform.Translate (Vector3.up *Time.deltaTime * 20, Space.World);
 
-			// A new Reset starts every frame while isHit is true. The first one to finish restores
-			// the pose and clears the flag.
-			StartCoroutine (Reset ());
+			// One Reset a hit: it restores the pose and clears the flag.
+			if (!resetting) {
+				resetting = true;
+				StartCoroutine (Reset ());
+			}
 		}
 	}
 
@@ -33,5 +36,6 @@ public class HitAbleObject : MonoBehaviour {
 		transform.position = posInitial;
 		transform.rotation = rotInitial;
 		isHit = false;
+		resetting = false;
 	}
 }

@@ -9,7 +9,8 @@ public class PlayerHit : MonoBehaviour {
     public Animation anim;
 
     public GameObject[] hitObjects;
-    private HitAbleObject hitAbleObj;
+    // Objects in a ram that has not yet ended; contact with them starts no other ram.
+    private HashSet<HitAbleObject> ramming = new HashSet<HitAbleObject>();
     // Use this for initialization
     void Start () {
         // Only objects tagged when the scene starts get HitAbleObject.
@@ -36,15 +37,15 @@ public class PlayerHit : MonoBehaviour {
     }
 
     /// <summary>
-    /// Unity runs this message as a coroutine. It fires on every frame of contact, and each run
-    /// adds score.
+    /// Unity runs this message as a coroutine. It fires on every frame of contact, and only the
+    /// first run of a ram adds score.
     /// </summary>
     private IEnumerator OnControllerColliderHit(ControllerColliderHit hit)
     {
 
-        if (hit.collider.gameObject.tag == "Hitable"  && hit != null)
+        HitAbleObject hitAbleObj = hit.collider.gameObject.GetComponent<HitAbleObject>();
+        if (hit.collider.gameObject.tag == "Hitable"  && hit != null && ramming.Add(hitAbleObj))
         {
-            hitAbleObj = hit.collider.gameObject.GetComponent<HitAbleObject>();
 			anim.Play ("ramAttack");
 			yield return new WaitForSeconds(.2f);
          hitAbleObj.isHit = true;
@@ -75,6 +76,7 @@ public class PlayerHit : MonoBehaviour {
 			} else {
 				GameObject.Find ("AudioManager").SendMessage ("Play", "smash");
 			}
+			ramming.Remove(hitAbleObj);
 		
         }
 

@@ -182,6 +182,16 @@ public class GameTests {
 		SceneManager.Run (5);
 		Assert.Equal (new Vector3 (0, 0, 5), Obj ("Rock").transform.position);
 		Assert.False (Obj ("Rock").GetComponent<HitAbleObject> ().isHit);
+
+		// Contact over two frames is one ram, two objects rammed at once both rise, and an object
+		// rammed again stays up for its own 5 seconds.
+		Program.Hit ("Mill");
+		SceneManager.Frame ();
+		Program.Hit ("Mill");
+		Program.Hit ("Barrel-1");
+		SceneManager.Run (1);
+		Assert.Equal ((score + 10).ToString (), Text ("Score"));
+		Assert.True (Obj ("Mill").transform.position.y > 0 && Obj ("Barrel-1").transform.position.y > 0);
 	}
 
 	[Fact]
