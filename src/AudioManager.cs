@@ -29,11 +29,11 @@ public class AudioManager : MonoBehaviour
 
     public void Play(string clipName)
     {
-        for (int issmth = 0; issmth < audioName.Length; issmth++)
+        for (int i = 0; i < audioName.Length; i++)
         {
-            if (clipName == audioName[issmth])
+            if (clipName == audioName[i])
             {
-                gameObject.GetComponent<AudioSource>().clip = audioClip[issmth];
+                gameObject.GetComponent<AudioSource>().clip = audioClip[i];
                 gameObject.GetComponent<AudioSource>().Play();
                 clipFound = true;
                 break;
