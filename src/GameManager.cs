@@ -34,7 +34,7 @@ public class GameManager : MonoBehaviour {
 	public GameObject loadingScreen;
 	public GameObject gameState;
 	bool IsAdON;
-	int j = 0;
+	int interCount = 0;
 	
 	// Use this for initialization
 	void Start () {
@@ -137,7 +137,7 @@ public class GameManager : MonoBehaviour {
 				seconds = 0;
 				timer.text = string.Format ("{00:00}:{00:00}", minutes, seconds);
 				// Update keeps running at timeScale 0 with a deltaTime of 0. So this branch
-				// repeats every frame, and only j keeps the ad to one showing.
+				// repeats every frame, and only interCount keeps the ad to one showing.
 				Time.timeScale = 0;
 
 				LevelLoad (1);
@@ -174,7 +174,7 @@ public class GameManager : MonoBehaviour {
 	}
 	/// <summary>
 	/// Shows menus[num] alone and hides the main UI. Menus 1 and 2 trigger the interstitial once
-	/// per scene load, because j starts at 0 on each new instance.
+	/// per scene load, because interCount starts at 0 on each new instance.
 	/// </summary>
 	void LevelLoad( int num)
 	{
@@ -182,9 +182,9 @@ public class GameManager : MonoBehaviour {
 		allUi.SetActive (false);
 
 		if (num == 1 || num == 2) {
-			if (j == 0) {
+			if (interCount == 0) {
 				AdsController.instance.showAdmobInter ();
-				j++;
+				interCount++;
 			}
 		}
 
