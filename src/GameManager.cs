@@ -106,8 +106,7 @@ public class GameManager : MonoBehaviour {
 			myPlayer.transform.position = playPos [PlayerPrefs.GetInt ("Level1")-1].transform.position;
 		} else if (PlayerPrefs.GetInt ("Mode", 0) == 2) {
 			// The int overload excludes the max, so free mode only uses playPos[0]..playPos[8].
-			int val = Random.Range (0, 9);
-			myPlayer.transform.position = playPos [val].transform.position;
+			myPlayer.transform.position = playPos [Random.Range (0, 9)].transform.position;
 		}
 
 		if (Application.loadedLevel > 0) {
